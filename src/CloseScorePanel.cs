@@ -1,0 +1,17 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class CloseScorePanel : MonoBehaviour {
+	public GameObject scorePanel;
+	public Button closeButton;
+	/// <summary>
+	/// Start this instance.
+	/// </summary>
+	void Start () {
+	}
+	/// <summary>
+	/// Update is called once per frame.
+	/// </summary>
+	void Update () {
+	}
+}
