@@ -37,7 +37,7 @@ public class Accomplishments : MonoBehaviour {
 		}else if(levelID>5 && levelID<11){
 			clef=clefs[1];
 		}else if(levelID>10 && levelID<16){
-			clef=clefs[0];
+			clef=clefs[2];
 		}
 		if(level.passed){
 			GameObject background=GameObject.Find(clef+"/Level"+levelID.ToString()+"/BG");

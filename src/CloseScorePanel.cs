@@ -8,6 +8,7 @@ public class CloseScorePanel : MonoBehaviour {
 	/// Start this instance.
 	/// </summary>
 	void Start () {
+		closeButton.onClick.AddListener(delegate { scorePanel.SetActive(false); });
 	}
 	/// <summary>
 	/// Update is called once per frame.

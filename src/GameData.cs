@@ -6,7 +6,7 @@ using System;
 using System.IO;
 using System.ComponentModel ;
 using System.Reflection;
-using Globals;
+using static Globals;
 using UnityEngine.SceneManagement;
 
 public class GameData : MonoBehaviour
@@ -295,9 +295,9 @@ public class GameData : MonoBehaviour
         Predicate<AnswerDetails> fieldNameAndValueAns = obj => obj.levelID == cycleData.levelID  ;
         List<AnswerDetails> adList = database.Get<AnswerDetails>(fieldNameAndValueAns).OrderByDescending(obj => obj.date).Take(beatCount).ToList();
 
-        // Loops over beatCount, not over adList.Count, so there must be at least beatCount answers
-        // for the level or adList[i] throws.
-        for (int i = 0; i < beatCount; ++i)
+        // Loops over the answers that adList holds, which are fewer than beatCount when the time
+        // ran out.
+        for (int i = 0; i < adList.Count; ++i)
         {
             adList[i].cycleID = cycleData.id;
             adList[i].committed = true;
@@ -1076,9 +1076,9 @@ public class GameData : MonoBehaviour
         List<AnswerDetails> retrivedData = list.OrderBy(x => x.date).Take(totalAnswers).ToList();
 
 
-        List<AnswerDetails> treble = retrivedData.FindAll(obj => obj.clef == (int)Clef.Treble);
+        List<AnswerDetails> treble = retrivedData.FindAll(obj => obj.clef == (int)Clef.GClef);
 
-        List<AnswerDetails> bass = retrivedData.FindAll(obj => obj.clef == (int)Clef.Bass);
+        List<AnswerDetails> bass = retrivedData.FindAll(obj => obj.clef == (int)Clef.FClef);
 
         
          
@@ -1117,8 +1117,8 @@ public class GameData : MonoBehaviour
 
 
 
-        // Returns the treble and bass rows ungrouped, not grouped1 and grouped2.
-        List<AnswerDetails> updatedList = treble.Concat(bass).ToList();
+        // The treble notes come before the bass notes.
+        List<AnswerDetails> updatedList = grouped1.Concat(grouped2).ToList();
 
         // For level 15 only, rows are reordered by stave.
         if (levelID == 15)

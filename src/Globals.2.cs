@@ -43,4 +43,17 @@ public enum Note
 	{
 		All, Space, On, Above, Below, None
 	}
+
+	public enum KeyEnum
+	{
+		Correct, Wrong, Missed, TotalShown, Note, Stave, Passed, Score, TimeTaken, Level, KeyPressed, TestNoteClef
+	}
+
+	/// <summary>
+	/// The codes that TestManager stores under "Passed".
+	/// </summary>
+	public enum Status
+	{
+		Wrong, Correct, Missed
+	}
 }

@@ -21,6 +21,7 @@ public class RemoveCycleScore : MonoBehaviour
         // e.g. 3.5 shows as "3.50".
         var cycleScore=GameData.LastCycleScore(GameData.Get<int>("Level")).ToString("F2", System.Globalization.CultureInfo.InvariantCulture);
         string message = "Do you want to remove this Score? " + cycleScore;
+        modalPanel.Choice(message, myYesAction);
     }
 
     void ConfirmAction()

@@ -15,7 +15,7 @@ public class ScoreDrillDown : MonoBehaviour
 
     /// <summary>
     /// Builds one row of five Text cells per grouped answer, then fills them. Levels 5 and 10 group
-    /// by stave, 11, 12, 14 and 15 by clef, and 1 to 4 and 6 to 9 by neither.
+    /// by stave, 11 to 15 by clef, and 1 to 4 and 6 to 9 by neither.
     /// </summary>
     void DisplayScore()
     {
@@ -40,11 +40,12 @@ public class ScoreDrillDown : MonoBehaviour
                 break;
             case 11:
             case 12:
+            case 13:
             case 14:
             case 15:
                 groupedAnswerDetails = GameData.GroupedLevelDataByClef(levelID);
                 break;
-            // Any other level, including 13, leaves the list empty, so no cells are created.
+            // Any other level leaves the list empty, so no cells are created.
             default:
                 break;   
         }

@@ -28,8 +28,10 @@ public class TestManager : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        FClefSignature = GameObject.Find("FClefSignature");
-        GClefSignature = GameObject.Find("GClefSignature");
+        // Every TestManager of the scene runs this. Find misses a signature that an earlier one hid,
+        // so the one already found is kept.
+        FClefSignature = GameObject.Find("FClefSignature") ?? FClefSignature;
+        GClefSignature = GameObject.Find("GClefSignature") ?? GClefSignature;
         // All leaves the signatures as the scene started; a single clef shows only its own
         // signature.
         var clef = (Globals.Clef) PlayerPrefs.GetInt("Clef");
