@@ -98,6 +98,7 @@ namespace UnityEngine
             return Euler(euler.x, euler.y, euler.z);
         }
 
+        /// <summary>A turn about one axis: two of the three angles are 0.</summary>
         static Quaternion Axis(float x, float y, float z)
         {
             double half = (x + y + z) * Math.PI / 360;
