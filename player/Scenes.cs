@@ -2,7 +2,6 @@
 // and wires what Unity's inspector would (public fields, OnClick, onValueChanged).
 using System;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 public static class Scenes
@@ -103,7 +102,7 @@ public static class Scenes
     {
         GameObject panel = Ui("NotesButtonPanel");
         foreach (string note in NoteNames)
-            TestButton(AddButton(note, note, null, panel).gameObject).AddComponent<NotesButton>();
+            TestButton(AddButton(note, note, panel).gameObject).AddComponent<NotesButton>();
         Button start = AddButton("TestStartButton", "Start");
         StartTest startTest = TestButton(start.gameObject).AddComponent<StartTest>();
         startTest.button = start;
@@ -154,7 +153,7 @@ public static class Scenes
         // The item is a prefab: an asset, not an object of the scene.
         drillDown.item = new GameObject("Item", typeof(RectTransform)).AddComponent<Text>();
         Engine.Objects.Remove(drillDown.item.gameObject);
-        Button close = AddButton("Close", "Close", null, scorePanel);
+        Button close = AddButton("Close", "Close", scorePanel);
         CloseScorePanel closeScorePanel = close.gameObject.AddComponent<CloseScorePanel>();
         closeScorePanel.scorePanel = scorePanel;
         closeScorePanel.closeButton = close;
@@ -217,16 +216,13 @@ public static class Scenes
         return label;
     }
 
-    static Button AddButton(string name, string caption, UnityAction onClick = null, GameObject parent = null)
+    static Button AddButton(string name, string caption, GameObject parent = null)
     {
         GameObject button = Ui(name, parent);
         button.AddComponent<Image>();
         if (caption != null)
             Label("Text", caption, button);
-        Button added = button.AddComponent<Button>();
-        if (onClick != null)
-            added.onClick.AddListener(onClick);
-        return added;
+        return button.AddComponent<Button>();
     }
 
     /// <summary>A button whose OnClick calls LoadLevel.LoadScene(scene).</summary>
@@ -274,8 +270,8 @@ public static class Scenes
         ModalPanel modalPanel = Ui("ModalPanel").AddComponent<ModalPanel>();
         modalPanel.modalPanelObject = Ui("Panel", modalPanel.gameObject);
         modalPanel.question = Label("Question", "", modalPanel.modalPanelObject);
-        modalPanel.yesButton = AddButton("Yes", "Yes", null, modalPanel.modalPanelObject);
-        modalPanel.noButton = AddButton("No", "No", null, modalPanel.modalPanelObject);
+        modalPanel.yesButton = AddButton("Yes", "Yes", modalPanel.modalPanelObject);
+        modalPanel.noButton = AddButton("No", "No", modalPanel.modalPanelObject);
         modalPanel.modalPanelObject.SetActive(false);
         GameObject displayManager = Ui("DisplayManager");
         displayManager.AddComponent<DisplayManager>().displayText = displayManager.AddComponent<Text>();

@@ -13,17 +13,15 @@ namespace UnityEngine
 
         public virtual string name { get { return objectName; } set { objectName = value; } }
 
-        /// <summary>Copies the original's whole object, children and component fields included.</summary>
+        /// <summary>Copies the component's whole object, children and component fields included, and gives the copy's component.</summary>
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
-            GameObject copy = source.Copy(null);
-            copy.name = source.name + "(Clone)";
+            Component component = (Component)(Object)original;
+            GameObject copy = component.gameObject.Copy(null);
+            copy.name = component.name + "(Clone)";
             copy.transform.position = position;
             copy.transform.localRotation = rotation;
-            if (original is GameObject)
-                return (T)(Object)copy;
-            return (T)(Object)copy.components[source.components.IndexOf((Component)(Object)original)];
+            return (T)(Object)copy.components[component.gameObject.components.IndexOf(component)];
         }
 
         public static T FindObjectOfType<T>() where T : Object
@@ -175,13 +173,7 @@ namespace UnityEngine
 
         internal Component Clone()
         {
-            Component copy = (Component)MemberwiseClone();
-            if (copy is MonoBehaviour script)
-            {
-                script.awoken = script.started = false;
-                script.coroutines = new List<Coroutine>();
-            }
-            return copy;
+            return (Component)MemberwiseClone();
         }
     }
 

@@ -8,7 +8,7 @@ namespace UnityEngine
     {
         internal bool awoken;
         internal bool started;
-        internal List<Coroutine> coroutines = new List<Coroutine>();
+        internal readonly List<Coroutine> coroutines = new List<Coroutine>();
 
         /// <summary>Runs the named coroutine at once up to its first yield.</summary>
         public Coroutine StartCoroutine(string methodName)
