@@ -50,6 +50,7 @@ public class Accomplishments : MonoBehaviour {
 			{
 				ParticleSystem firework=GameObject.Find("ParticleSystem").GetComponent<ParticleSystem>();
 				Vector3 position=badge.transform.position;
+				firework.transform.position=position;
 				firework.maxParticles=1;
 				firework.Play();
 			}

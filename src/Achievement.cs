@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 [System.Serializable]
 public class Achievement {
-	public Achievement() {
+	static Achievement() {
 		List<Achievement> achievements = new List<Achievement>();
 		Achievement achievement;
 		for (int i = 1; i <= Globals.numberOfLevels; i++) {

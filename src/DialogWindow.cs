@@ -3,7 +3,13 @@ using UnityEngine.SceneManagement;
 
 public class DialogWindow : MonoBehaviour {
 	bool show = false;
-	Rect windowRect = new Rect((Screen.width - 200) / 2, (Screen.height - 300) / 2, 200, 300);
+	Rect windowRect;
+
+	// Unity allows no Screen reads in a constructor, where field initializers run.
+	void Awake()
+	{
+		windowRect = new Rect((Screen.width - 200) / 2, (Screen.height - 300) / 2, 200, 300);
+	}
 
 	void OnGUI()
 	{

@@ -135,7 +135,7 @@ public class FileDB
 	{
 		string path=GetDataPath()+"/"+FormFileName<TblInfo>();
 		try{
-			using(Stream stream=File.Open(path,FileMode.Append)){
+			using(Stream stream=File.Open(path,FileMode.Create)){
 				BinaryFormatter formatter=new BinaryFormatter();
 				formatter.Serialize(stream,obj);
 				stream.Close();

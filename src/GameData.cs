@@ -487,7 +487,8 @@ public class GameData : MonoBehaviour
 
         FileDB database = new FileDB();
 
-        List<TestCycle> retrivedData = database.Get<TestCycle>(x=>x.levelID == levelID);
+        // Untimed cycles, whose time was zeroed, are left out.
+        List<TestCycle> retrivedData = database.Get<TestCycle>(x=>x.levelID == levelID && (int)x.timeTaken != 0);
 
         if (retrivedData.Count == 0)
         {
@@ -508,8 +509,7 @@ public class GameData : MonoBehaviour
         {
             return -1;
         }
-        // Returns the highest row id, not a levelID.
-        int levelID = data.OrderByDescending(x => x.id).First().id;
+        int levelID = data.OrderByDescending(x => x.levelID).First().levelID;
         return levelID;
     }
 
@@ -522,9 +522,9 @@ public class GameData : MonoBehaviour
         return count;
     }
 
-    public static int AverageScore(int levelID)
+    public static float AverageScore(int levelID)
     {
-        int score =  -1;
+        float score =  -1;
 
         FileDB database = new FileDB();
 
@@ -537,7 +537,7 @@ public class GameData : MonoBehaviour
         {
             return score;
         }
-        score = (int)retrivedData.Average(obj => obj.absoluteScore);
+        score = retrivedData.Average(obj => obj.absoluteScore);
 
         return score;
     }
@@ -837,13 +837,11 @@ public class GameData : MonoBehaviour
         retrivedData = db.Get<TestCycle>(fieldNameAndValue).OrderByDescending(obj => obj.speed).ToList();
         if (retrivedData.Count > 0)
         {
-            // In this band a single qualifying cycle leaves starRating at 0, which is returned as
-            // is.
             if (retrivedData.Count > 4)
             {
                 starRating = 3;
             }
-            else if (retrivedData.Count > 1)
+            else
             {
                 starRating = 2;
             }
@@ -1165,7 +1163,9 @@ public class GameData : MonoBehaviour
         float speed = 0f;
 
         float totalTimeTaken = TotalTimeTaken(levelID);
-         int totalNotes = TotalNumberOfNotesPlayed(levelID);
+        // Only the notes of the timed cycles count, as only their time does.
+        List<int> timedCycles = new FileDB().Get<TestCycle>(obj => obj.levelID == levelID && (int)obj.timeTaken != 0).Select(obj => obj.id).ToList();
+         int totalNotes = new FileDB().Get<AnswerDetails>(obj => obj.levelID == levelID && timedCycles.Contains(obj.cycleID)).Count;
         
         if (totalNotes > 0 && totalTimeTaken > 0f)
         {

@@ -72,17 +72,17 @@ public class HighLevelScore : MonoBehaviour {
 
 	private void MoveNeedle()
 	{
-		// Each frame moves ten score points' worth of distance.
+		// Each frame moves ten score points' worth of distance, or what is left of it.
 		float speed = minimumMovement * 10;
 		Vector3 current = needle.transform.position;
-		Vector3 postMove = new Vector3(distanceToMove, 0, 0);
+		Vector3 postMove = new Vector3(distanceToMove, current.y, current.z);
 		
 		if(Vector3.Distance(current, postMove) > 0.0001f)
 		{
 			// Only the x component of the direction is applied, in the needle's own space.
 			Vector3 direction = postMove - current;
 			direction.Normalize();
-			needle.transform.Translate(direction.x * speed, 0, 0, Space.Self);
+			needle.transform.Translate(direction.x * Math.Min(speed, Vector3.Distance(current, postMove)), 0, 0, Space.Self);
 		}
 	}
 

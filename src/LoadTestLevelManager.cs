@@ -130,7 +130,7 @@ public class LoadTestLevelManager : MonoBehaviour {
 		
 		//Print
 		int max = (int)Math.Round(GameData.MaxScore(level));
-		int avg = GameData.AverageScore(level);
+		float avg = GameData.AverageScore(level);
 		// -1 means there is no result, so dashes are shown. The level label is updated only when a
 		// best score exists.
 		if(avg == -1)

@@ -774,12 +774,9 @@ public class NotesFactory
     /// </summary>
     private void SetupNotesForFClefAndSemibreve()
     {
-        // Whether to start a fresh table depends on the stored "Clef" setting, not on the
-        // constructor argument. When the setting is All, the F entries are appended to the G
-        // entries already in the table. This relies on the stored setting agreeing with the clef
-        // passed to the constructor. If the setting is All but the G setup has not run, the table
-        // is still null at this point.
-        if (!((Globals.Clef)GameData.Get<int>("Clef")).Equals(Globals.Clef.All))
+        // Under All the G setup has already filled the table, and the F entries are appended to
+        // the G entries. For the F clef alone the table is still null and starts fresh.
+        if (noteAttributes == null)
         {
             noteAttributes = new List<NoteAttribute>();
         }

@@ -16,9 +16,10 @@ public class StartTest : MonoBehaviour
     public void Initialize()
     {
         button.GetComponent<Button>().onClick.AddListener(OnStartButtonClick);
-        // GameObject.Find returns only active objects, so the panel must be active when this runs.
-        // It stays hidden until Start is pressed.
-        buttonPanel = GameObject.Find("NotesButtonPanel");
+        // GameObject.Find returns only active objects, so the panel is found while it is active at
+        // the scene's start, and kept when a later call finds it hidden. It stays hidden until
+        // Start is pressed.
+        buttonPanel = GameObject.Find("NotesButtonPanel") ?? buttonPanel;
         buttonPanel.SetActive(false);
         SetupDisplay();
     }

@@ -63,6 +63,7 @@ public class TestManager : MonoBehaviour
         var cycleCount = GameData.CycleCount(levelID);
         
         ClearDisplayValues();
+        keyPress = 0;
 
         // The counter leaves out the first note, because that note is displayed immediately.
         notesRemaining = beatCount-1;
@@ -93,8 +94,8 @@ public class TestManager : MonoBehaviour
 
     public bool VerifyNote(Globals.Note note)
     {
-        // keyPress is static and only grows. CyclesCompleted saves and scores only when it is
-        // above zero.
+        // keyPress counts this test's answers, from zero at TestStarted. CyclesCompleted saves and
+        // scores only when it is above zero.
         keyPress++;
         // The shown note's details are stored first, because SaveAnswerDetails writes the record
         // and then replaces the note.

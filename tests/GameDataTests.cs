@@ -8,7 +8,7 @@ public class GameDataTests : PlayerTest
     [InlineData(4, 20f, 100f, 5)]
     [InlineData(1, 20f, 100f, 4)]
     [InlineData(1, 27f, 100f, 3)]
-    [InlineData(2, 32f, 100f, 2)]
+    [InlineData(1, 32f, 100f, 2)]
     [InlineData(1, 45f, 100f, 1)]
     [InlineData(1, 55f, 100f, 0)]
     [InlineData(4, 20f, 99f, 0)]

@@ -16,6 +16,15 @@ public class MenuTests : PlayerTest
     }
 
     [Fact]
+    public void DataThatCannotBeReadIsErasedOnceAndNewDataIsKept()
+    {
+        System.IO.File.WriteAllText(new FileDB().GetDataPath() + "/TblInfo", "garbage");
+        new FileDB();
+        Seed(new Level { id = 1, levelID = 1 });
+        Assert.Single(new FileDB().Open<Level>());
+    }
+
+    [Fact]
     public void TheMenuButtonsOpenTheirScenesAndSetTheTrainingMode()
     {
         Do("click Training");

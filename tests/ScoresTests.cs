@@ -11,7 +11,7 @@ public class ScoresTests : PlayerTest
     static void SeedLevelOne()
     {
         Seed(Cycle(1, 150f, 10f, 90f, 30000f), Cycle(1, 150f, 10f, 90f, 30000f));
-        Seed(Enumerable.Range(0, 50).Select(i => new AnswerDetails { id = i + 1, levelID = 1, correct = i < 45 ? 1 : 0, date = DateTime.Now.AddSeconds(i) }).ToArray());
+        Seed(Enumerable.Range(0, 50).Select(i => new AnswerDetails { id = i + 1, levelID = 1, cycleID = 1, correct = i < 45 ? 1 : 0, date = DateTime.Now.AddSeconds(i) }).ToArray());
         PlayerPrefs.SetInt("Level", 1);
     }
 
@@ -43,6 +43,23 @@ public class ScoresTests : PlayerTest
         Assert.Equal("320", TextOf("PartialScoreOnNeedle"));
         Do("wait 1");
         Assert.True(GameObject.Find("Needle").transform.position.x > 0);
+        // The needle stops at 320 points' distance, 1920 * 0.5 / 1091.5 units each, rounded.
+        Do("wait 5");
+        Assert.Equal(281f, GameObject.Find("Needle").transform.position.x, 3);
+        Do("wait 0.1");
+        Assert.Equal(281f, GameObject.Find("Needle").transform.position.x, 3);
+    }
+
+    [Fact]
+    public void TheSpeedCountsOnlyTheNotesOfTimedCycles()
+    {
+        TestCycle untimed = Cycle(1, 100f, 0f, 100f, 0f);
+        untimed.id = 2;
+        Seed(Cycle(1, 150f, 0f, 100f, 25000f), untimed);
+        Seed(Enumerable.Range(0, 50).Select(i => new AnswerDetails { id = i + 1, levelID = 1, cycleID = i < 25 ? 1 : 2, correct = 1 }).ToArray());
+        PlayerPrefs.SetInt("Level", 1);
+        Do("click Scores");
+        Assert.Equal("1.0000", Row("Speed"));
     }
 
     [Fact]

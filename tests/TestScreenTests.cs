@@ -112,5 +112,9 @@ public class TestScreenTests : PlayerTest
         Assert.Single(db.Open<Level>());
         Assert.Equal("0.00", TextOf("WeightedScore"));
         Assert.Null(GameObject.Find("NotesButtonPanel"));
+
+        // A next test with no answer saves no cycle.
+        Do("click TestStartButton", "wait 76");
+        Assert.Single(new FileDB().Open<TestCycle>());
     }
 }
