@@ -1164,8 +1164,9 @@ public class GameData : MonoBehaviour
 
         float totalTimeTaken = TotalTimeTaken(levelID);
         // Only the notes of the timed cycles count, as only their time does.
-        List<int> timedCycles = new FileDB().Get<TestCycle>(obj => obj.levelID == levelID && (int)obj.timeTaken != 0).Select(obj => obj.id).ToList();
-         int totalNotes = new FileDB().Get<AnswerDetails>(obj => obj.levelID == levelID && timedCycles.Contains(obj.cycleID)).Count;
+        FileDB database = new FileDB();
+        List<int> timedCycles = database.Get<TestCycle>(obj => obj.levelID == levelID && (int)obj.timeTaken != 0).Select(obj => obj.id).ToList();
+         int totalNotes = database.Get<AnswerDetails>(obj => obj.levelID == levelID && timedCycles.Contains(obj.cycleID)).Count;
         
         if (totalNotes > 0 && totalTimeTaken > 0f)
         {
