@@ -44,7 +44,7 @@ public class ActivateStaff : MonoBehaviour {
         aboveStaff.SetActive(true);
         belowStaff.SetActive(true);
         RotateSprite(0,"Display All the Notes");
-        EnalbeAll(true);
+        EnableAll(true);
     }
     private void CurrentClef(Globals.Clef clef)
     {
@@ -87,12 +87,12 @@ public class ActivateStaff : MonoBehaviour {
                 break;
             case 3:
                 stave = Globals.Stave.Above;
-                EnalbeAll(true);
+                EnableAll(true);
                 displayMessage = "Notes Above the staff";
                 break;
             case 4:
                 stave = Globals.Stave.Below;
-                EnalbeAll(true);
+                EnableAll(true);
                 displayMessage = "Notes Below the staff";
                 break;
             default:
@@ -111,13 +111,13 @@ public class ActivateStaff : MonoBehaviour {
         switch (stave)
         {
             case Globals.Stave.All:
-                EnalbeAll(true);
+                EnableAll(true);
                 break;
             case Globals.Stave.Above:
-                EnalbeAll(true);
+                EnableAll(true);
                 break;
             case Globals.Stave.Below:
-                EnalbeAll(true);
+                EnableAll(true);
                 break;
             case Globals.Stave.On:
                 SetActiveOnTheLine(true);
@@ -139,10 +139,10 @@ public class ActivateStaff : MonoBehaviour {
             case Globals.Stave.Above:
                 aboveStaff.SetActive(true);
                 belowStaff.SetActive(false);
-                EnalbeAll(true);
+                EnableAll(true);
                 break;
             case Globals.Stave.Below:
-                EnalbeAll(true);
+                EnableAll(true);
                 aboveStaff.SetActive(false);
                 belowStaff.SetActive(true);
                 break;
@@ -183,10 +183,10 @@ public class ActivateStaff : MonoBehaviour {
     // Activate the notes in the space
     // The buttons of the notes on the line are disabled
     // If there is a change in clef, then the appropriate
-    // space lavels will be highlighted
+    // space labels will be highlighted
     private void SetActiveinTheSpace(bool state)
     {
-        EnalbeAll(true);
+        EnableAll(true);
         if (clef.Equals(Globals.Clef.GClef))
         {
             G.GetComponent<Button>().interactable = false;
@@ -208,10 +208,10 @@ public class ActivateStaff : MonoBehaviour {
     }
     //Activate the notes on the line
     //If there is a change in clef, then the appropriate
-    //line lavels will be highlighted
+    //line labels will be highlighted
     private void SetActiveOnTheLine(bool state)
     {
-        EnalbeAll(true);
+        EnableAll(true);
         if (clef.Equals(Globals.Clef.FClef))
         {
             C.GetComponent<Button>().interactable = false;
@@ -228,7 +228,7 @@ public class ActivateStaff : MonoBehaviour {
         }
     }
     // Rotates the sprite which is the triangle gear
-    // The traingle gear roatates based on the clickCount
+    // The triangle gear rotates based on the clickCount
     private void RotateSprite(int count,string text)
     {
         settingsButton.transform.localRotation = Quaternion.Euler(0, 0, 35*count);
@@ -236,7 +236,7 @@ public class ActivateStaff : MonoBehaviour {
         alpha = 1.0f;
     }
     // Enable all the buttons
-    private void EnalbeAll(bool state){
+    private void EnableAll(bool state){
         G.GetComponent<Button>().interactable = state;
         A.GetComponent<Button>().interactable = state;
         B.GetComponent<Button>().interactable = state;

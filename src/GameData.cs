@@ -45,7 +45,7 @@ public class GameData : MonoBehaviour
 
         return (T)Convert.ChangeType(PlayerPrefs.GetString(key), typeof(T));
     }
-    public static void IncermentByOne(string key)
+    public static void IncrementByOne(string key)
     {
         if (PlayerPrefs.HasKey(key))
         {

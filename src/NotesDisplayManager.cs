@@ -260,7 +260,7 @@ public class NotesDisplayManager : MonoBehaviour
             case 5:
             case 10:
             case 15:
-                attribute = factory.RamndomNote();
+                attribute = factory.RandomNote();
                 break;
         }
 

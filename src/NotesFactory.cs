@@ -520,7 +520,7 @@ public class NotesFactory
     {
         if (clef.Equals(Globals.Clef.GClef))
         {
-            #region Setup noes for GClef
+            #region Setup notes for GClef
             this.SetupNotesForGClefAndSemibreve();
             #endregion
         }
@@ -1023,7 +1023,7 @@ public class NotesFactory
     /// The seed is only the current millisecond (0 to 999). Calls within the same millisecond
     /// therefore produce the same index. With an empty table the index is 0 and the lookup throws.
     /// </summary>
-    public NoteAttribute RamndomNote()
+    public NoteAttribute RandomNote()
     {
         System.Random r = new System.Random(System.DateTime.Now.Millisecond);
 

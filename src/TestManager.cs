@@ -134,7 +134,7 @@ public class TestManager : MonoBehaviour
                     GameData.Set<int>("Passed", ref passValue);
                     GameData.Set<int>("Correct", ref hitValue);
                     GameData.Set<int>("Missed", ref hitValue);
-                    GameData.IncermentByOne("Wrong");
+                    GameData.IncrementByOne("Wrong");
                     break;
                 }
             case 1: // Correct
@@ -144,7 +144,7 @@ public class TestManager : MonoBehaviour
                     GameData.Set<int>("Wrong", ref hitValue);
                     GameData.Set<int>("Missed", ref hitValue);
 
-                    GameData.IncermentByOne("Correct");
+                    GameData.IncrementByOne("Correct");
                     break;
                 }
             // A miss is recorded only while a real note is shown; after the test ends, the note is
@@ -160,7 +160,7 @@ public class TestManager : MonoBehaviour
                     GameData.Set<int>("Passed", ref passValue);
                     GameData.Set<int>("Wrong", ref hitValue);
                     GameData.Set<int>("Missed", ref passValue);
-                    GameData.IncermentByOne("Missed");
+                    GameData.IncrementByOne("Missed");
                 }
                
                 break;
@@ -172,7 +172,7 @@ public class TestManager : MonoBehaviour
         // the null attribute is shown, later answers store nothing.
         if (testNoteAttribute.note != Globals.Note.None)
         {
-            GameData.IncermentByOne("Beats");
+            GameData.IncrementByOne("Beats");
             notesRemaining -= 1;
             GameData.WriteToDB<AnswerDetails>();
             testNoteAttribute = DisplayRandomNote();
