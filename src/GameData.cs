@@ -418,11 +418,11 @@ public class GameData : MonoBehaviour
         FileDB database = new FileDB();
 
         List<T> list = database.Open<T>();
-        string randomFileName = GetGUID().ToString();
+        string playerGuid = GetGUID().ToString();
 
         // Each dump goes to a new file named from the player's guid and the type name, and an
         // existing file of that name is overwritten.
-        using (StreamWriter sw = new StreamWriter(Application.persistentDataPath + "/" + randomFileName + typeof(T).Name + ".txt", false))
+        using (StreamWriter sw = new StreamWriter(Application.persistentDataPath + "/" + playerGuid + typeof(T).Name + ".txt", false))
         {
             foreach (var item in list)
             {
@@ -769,9 +769,9 @@ public class GameData : MonoBehaviour
 
         int beatCount = BeatCount(levelID);
 
-        int cyleCount = CycleCount(levelID);
+        int cycleCount = CycleCount(levelID);
 
-        return (cyleCount * beatCount);
+        return (cycleCount * beatCount);
     }
 
 
@@ -1369,9 +1369,9 @@ public class GameData : MonoBehaviour
         List<TestCycle> retrivedData = database.Get<TestCycle>(fieldNameAndValue);
 
        // Throws on a level with no cycles, because Last needs at least one element.
-       TestCycle max = retrivedData.OrderBy(obj=>obj.date).Last();
+       TestCycle last = retrivedData.OrderBy(obj=>obj.date).Last();
 
-        return max.weightedScore;
+        return last.weightedScore;
     }
 
 

@@ -57,8 +57,8 @@ public class HighLevelScore : MonoBehaviour {
 			// for the remainder. For example, 2350 shows "2000+" and moves for 350, while exactly
 			// 2000 moves for 0.
 			float excessScore = totalScore % Globals.requiredScoreForCompletion;
-			float roundnDiff = totalScore / Globals.requiredScoreForCompletion;
-			int completedScoreMultiplier = (int)roundnDiff;
+			float passes = totalScore / Globals.requiredScoreForCompletion;
+			int completedScoreMultiplier = (int)passes;
 			needleScore = completedScoreMultiplier * (int)Globals.requiredScoreForCompletion; //excess score has been rounded so be multiples of resquirecScore
 			scoreOnNeedle.text = needleScore + "+";
 			distanceToMove = Mathf.Round(minimumMovement * excessScore);
@@ -111,10 +111,10 @@ public class HighLevelScore : MonoBehaviour {
 	void CompletedCycles()
 	{
 		int levelID = GameData.Get<int>("Level");
-		GameObject score = GameObject.Find("CycleCount");
-		int remainder =  GameData.TotalNumberOfCycles(levelID);
+		GameObject cycleCount = GameObject.Find("CycleCount");
+		int cycles =  GameData.TotalNumberOfCycles(levelID);
 		
-		score.GetComponent<UnityEngine.UI.Text>().text = remainder.ToString();
+		cycleCount.GetComponent<UnityEngine.UI.Text>().text = cycles.ToString();
 	}
 
 	void BestScore()
@@ -127,12 +127,12 @@ public class HighLevelScore : MonoBehaviour {
 
 	void BestTiming()
 	{
-		GameObject GO = GameObject.Find("BestTiming");
+		GameObject timing = GameObject.Find("BestTiming");
 		int levelID = GameData.Get<int>("Level");
 		// Milliseconds are rounded to whole values and then shown as seconds: 1234.6 becomes 1235,
 		// shown as "1.235 sec".
-		float bestScoreMilliseconds = (int)Math.Round(GameData.BestTiming(levelID));
-		GO.GetComponent<UnityEngine.UI.Text>().text = (bestScoreMilliseconds / 1000).ToString("F3", CultureInfo.InvariantCulture) + " sec";
+		float bestTimeMilliseconds = (int)Math.Round(GameData.BestTiming(levelID));
+		timing.GetComponent<UnityEngine.UI.Text>().text = (bestTimeMilliseconds / 1000).ToString("F3", CultureInfo.InvariantCulture) + " sec";
 	}
 
 	void DisplayAccuracy(int levelID)

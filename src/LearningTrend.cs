@@ -21,14 +21,14 @@ public class LearningTrend : MonoBehaviour {
 		FileDB db = new FileDB();
 		var scores = db.Get<TestCycle>(delegate(TestCycle obj) { return obj.levelID == levelID; });
 
-		//Make a and b lists
-		IList<int> a = Enumerable.Range(1,scores.Count).ToList();
+		//Make the x and y lists
+		IList<int> cycleNumbers = Enumerable.Range(1,scores.Count).ToList();
 
 		//Select the score of each test cycle
-		IList<float> b = scores.Select(score => score.absoluteScore).ToList();
+		IList<float> absoluteScores = scores.Select(score => score.absoluteScore).ToList();
 		
 		//Trendline will calculate the slope
-		Trendline t = new Trendline(b, a);
-		float slope = t.Slope;
+		Trendline trendline = new Trendline(absoluteScores, cycleNumbers);
+		float slope = trendline.Slope;
 	}
 }

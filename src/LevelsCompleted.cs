@@ -20,15 +20,15 @@ public class LevelsCompleted : MonoBehaviour {
 
 		if(completedLevels != null)
 		{
-			foreach(TestCycle a in completedLevels)
+			foreach(TestCycle cycle in completedLevels)
 			{
 				
-				string levelString = "Level" + a.levelID.ToString();
+				string levelString = "Level" + cycle.levelID.ToString();
 				GameObject level = GameObject.Find(levelString);
 				
 				if(level != null)
 				{
-					float score = GameData.TotalScore(a.levelID);
+					float score = GameData.TotalScore(cycle.levelID);
 					// Converts the score to a percentage of one full pass, capped at 100: 750
 					// gives 75, and 1500 gives 100.
 					score *= 100/Globals.requiredScoreForCompletion;
@@ -37,10 +37,10 @@ public class LevelsCompleted : MonoBehaviour {
 					level.GetComponent<Image>().sprite = sprite;
 					level.GetComponent<Image>().fillAmount = score/100;
 					
-					GameObject t = GameObject.Find(levelString + "Text");
-					if(t != null)
+					GameObject levelText = GameObject.Find(levelString + "Text");
+					if(levelText != null)
 					{
-						t.GetComponent<Text>().text = score.ToString("F2",CultureInfo.InvariantCulture)+"%";
+						levelText.GetComponent<Text>().text = score.ToString("F2",CultureInfo.InvariantCulture)+"%";
 					}
 				}
 			}

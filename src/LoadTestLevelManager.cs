@@ -52,10 +52,10 @@ public class LoadTestLevelManager : MonoBehaviour {
 	
 	void LoadTestLevel(bool value)
 	{
-		int remainder = 0;
+		int cycleCompleted = 0;
 		// Resets the stored cycle count to zero, and PlayerPrefs.Save writes preferences to disk
 		// immediately.
-		GameData.Set<int>("CycleCompleted", ref remainder);
+		GameData.Set<int>("CycleCompleted", ref cycleCompleted);
 		PlayerPrefs.Save();
 	}
 

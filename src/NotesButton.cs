@@ -35,9 +35,9 @@ public class NotesButton : MonoBehaviour
 		{
 			// The note comes from the GameObject name, not from the visible label, which
 			// NoteLocationOption may have changed.
-			Globals.Note fi = Utility.Get(button.name);
-			TestManager ts = gameObject.GetComponent<TestManager>();
-			if(!ts.VerifyNote(fi))
+			Globals.Note note = Utility.Get(button.name);
+			TestManager testManager = gameObject.GetComponent<TestManager>();
+			if(!testManager.VerifyNote(note))
 			{
 				 PlayWrongSound();
 			}

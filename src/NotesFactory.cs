@@ -1002,21 +1002,21 @@ public class NotesFactory
     /// </summary>
     public List<NoteAttribute> GetNotesFor(Globals.Stave stave, Globals.MusicalNotationName notationName, Globals.Note note)
     {
-        List<NoteAttribute> tmp;
+        List<NoteAttribute> notes;
 
         if (stave.Equals(Globals.Stave.All))
         {
-            tmp = noteAttributes.FindAll(x => x.note.Equals(note)
+            notes = noteAttributes.FindAll(x => x.note.Equals(note)
                                              && x.notationName.Equals(Globals.MusicalNotationName.Semibreve));
         }
         else
         {
-            tmp = noteAttributes.FindAll(x => x.note.Equals(note)
+            notes = noteAttributes.FindAll(x => x.note.Equals(note)
                                              && x.notationName.Equals(Globals.MusicalNotationName.Semibreve)
                                              && x.stave.Equals(stave));
 
         }
-        return tmp;
+        return notes;
     }
 
     /// <summary>
@@ -1053,19 +1053,19 @@ public class NotesFactory
         // made close together can repeat draws until the loop below moves past the excluded index.
         System.Random r = new System.Random(System.DateTime.Now.Millisecond);
 
-        int previousIndex = r.Next(0, notes.Count);
+        int index = r.Next(0, notes.Count);
 
         // The loop redraws until the index differs from the last stored one. Next's upper bound is
         // exclusive, so indexes range from 0 to Count - 1.
-        while (previousIndex == previousRandomNumber)
+        while (index == previousRandomNumber)
         {
-            previousIndex = r.Next(0, notes.Count);
+            index = r.Next(0, notes.Count);
         }
 
         // The index is stored before returning so that the next call, in any region, avoids it.
-        previousRandomNumber = previousIndex;
+        previousRandomNumber = index;
 
-        return notes[previousIndex];
+        return notes[index];
     }
 
     /// <summary>
@@ -1080,18 +1080,18 @@ public class NotesFactory
 
         System.Random r = new System.Random(System.DateTime.Now.Millisecond);
 
-        int previousIndex = r.Next(0, notes.Count);
+        int index = r.Next(0, notes.Count);
 
         // The loop redraws until the index differs from the last one stored by any picker.
-        while (previousIndex == previousRandomNumber)
+        while (index == previousRandomNumber)
         {
-            previousIndex = r.Next(0, notes.Count);
+            index = r.Next(0, notes.Count);
             
         }
 
-        previousRandomNumber = previousIndex;
+        previousRandomNumber = index;
 
-        return notes[previousIndex];
+        return notes[index];
     }
 
     /// <summary>
@@ -1107,18 +1107,18 @@ public class NotesFactory
 
         System.Random r = new System.Random(System.DateTime.Now.Millisecond);
 
-        int previousIndex = r.Next(0, notes.Count);
+        int index = r.Next(0, notes.Count);
 
         // The loop redraws until the index differs from the last one stored by any picker.
-        while (previousIndex == previousRandomNumber)
+        while (index == previousRandomNumber)
         {
-            previousIndex = r.Next(0, notes.Count);
+            index = r.Next(0, notes.Count);
             
         }
 
-        previousRandomNumber = previousIndex;
+        previousRandomNumber = index;
 
-        return notes[previousIndex];
+        return notes[index];
     }
 
     /// <summary>
@@ -1134,17 +1134,17 @@ public class NotesFactory
 
         System.Random r = new System.Random(System.DateTime.Now.Millisecond);
 
-        int previousIndex = r.Next(0, notes.Count);
+        int index = r.Next(0, notes.Count);
 
         // The loop redraws until the index differs from the last one stored by any picker.
-        while (previousIndex == previousRandomNumber)
+        while (index == previousRandomNumber)
         {
-            previousIndex = r.Next(0, notes.Count);
+            index = r.Next(0, notes.Count);
         }
 
-        previousRandomNumber = previousIndex;
+        previousRandomNumber = index;
 
-        return notes[previousIndex];
+        return notes[index];
     }
 
     /// <summary>

@@ -71,14 +71,14 @@ public class ScoreDrillDown : MonoBehaviour
         count = 0;
         if (groupedAnswerDetails.Count > 0)
         {
-            foreach (var details1 in groupedAnswerDetails)
+            foreach (var answerDetails in groupedAnswerDetails)
             {
-                var stave = (Globals.Clef) details1.clef;
-                items.ElementAt(count++).text = stave.ToString();
-                items.ElementAt(count++).text = ((Globals.Stave) details1.stave).ToString();
-                items.ElementAt(count++).text =  ((Globals.Note) details1.note).ToString();
-                items.ElementAt(count++).text = details1.correct.ToString();
-                items.ElementAt(count++).text = details1.wrong.ToString();
+                var clef = (Globals.Clef) answerDetails.clef;
+                items.ElementAt(count++).text = clef.ToString();
+                items.ElementAt(count++).text = ((Globals.Stave) answerDetails.stave).ToString();
+                items.ElementAt(count++).text =  ((Globals.Note) answerDetails.note).ToString();
+                items.ElementAt(count++).text = answerDetails.correct.ToString();
+                items.ElementAt(count++).text = answerDetails.wrong.ToString();
             }
         }
     }

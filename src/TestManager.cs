@@ -55,9 +55,9 @@ public class TestManager : MonoBehaviour
         }
     }
 
-    public void TestStarted(GameObject sb, GameObject bp)
+    public void TestStarted(GameObject startButton, GameObject notesButtonPanel)
     {
-        buttonPanel = bp;
+        buttonPanel = notesButtonPanel;
         var levelID = PlayerPrefs.GetInt("Level");
         var beatCount = GameData.BeatCount(levelID);
         var cycleCount = GameData.CycleCount(levelID);
@@ -77,10 +77,10 @@ public class TestManager : MonoBehaviour
         // give 0.05. A zero product gives infinity.
         float scoreIncrementValue = (float)(1.0f / (beatCount * cycleCount));
         GameData.Set<float>("ScoreIncrementValue", ref scoreIncrementValue);
-        int passed = 0;
-        int wrong = 0;
-        GameData.Set<int>("Beats", ref passed);
-        GameData.Set<int>("Cycles", ref wrong);
+        int beats = 0;
+        int cycles = 0;
+        GameData.Set<int>("Beats", ref beats);
+        GameData.Set<int>("Cycles", ref cycles);
 
         noteStartTime = System.DateTime.Now;
 
