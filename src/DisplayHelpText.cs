@@ -21,7 +21,7 @@ public class DisplayHelpText : MonoBehaviour {
     /// </summary>
     public void ShowHelp()
     {
-        modalPanel.Choice(headerText.text, new UnityEngine.Events.UnityAction(ShowHelpPanel));
+        modalPanel.Choice(headerText.text, displayTextAction);
     }
     /// <summary>
     /// Displays the help content.

@@ -23,7 +23,7 @@ public class GameData : MonoBehaviour
         }
         else if (typeof(T) == typeof(int))
         {
-            PlayerPrefs.SetInt(key, (int)Convert.ToInt32(value));
+            PlayerPrefs.SetInt(key, Convert.ToInt32(value));
         }
         else
         {
@@ -49,8 +49,8 @@ public class GameData : MonoBehaviour
     {
         if (PlayerPrefs.HasKey(key))
         {
-            int num = PlayerPrefs.GetInt(key) + 1;
-            PlayerPrefs.SetInt(key, num);
+            int count = PlayerPrefs.GetInt(key) + 1;
+            PlayerPrefs.SetInt(key, count);
         }
         else
         {
@@ -560,9 +560,7 @@ public class GameData : MonoBehaviour
 
         int totalCorrect = retrivedData.Sum(x=>x.correct);
 
-        int totalIncorrect = beatCount - totalCorrect;
-
-        cycleScore = (float)(totalCorrect  ) / (float)beatCount;
+        cycleScore = (float)totalCorrect / beatCount;
 
         return cycleScore;
     }
@@ -672,11 +670,11 @@ public class GameData : MonoBehaviour
     public static int AutoIncrementID<T>()
     {
 
-        int num = Count<T>();
+        int count = Count<T>();
 
         // The next id is the row count plus one, so ids stay unique only while rows are never
         // deleted. RemoveUncommittedData does delete AnswerDetails rows.
-        return num + 1;
+        return count + 1;
     }
     static int Count<T>()
     {
@@ -1171,7 +1169,7 @@ public class GameData : MonoBehaviour
         if (totalNotes > 0 && totalTimeTaken > 0f)
         {
             // Speed is reported only when average accuracy is above 88. Otherwise it is 0.
-            speed = (Mathf.Abs(AverageAccuracy(levelID)) - 88d) > 0.0001f ? totalNotes / (float)totalTimeTaken : 0f;
+            speed = (Mathf.Abs(AverageAccuracy(levelID)) - 88d) > 0.0001f ? totalNotes / totalTimeTaken : 0f;
         }
         else
         {

@@ -48,7 +48,7 @@ public class HighLevelScore : MonoBehaviour {
 		if(totalScore <= Globals.requiredScoreForCompletion)
 		{
 			needleScore = (int)Mathf.Round(totalScore);
-			scoreOnNeedle.text = Mathf.Round(needleScore).ToString();
+			scoreOnNeedle.text = needleScore.ToString();
 			distanceToMove = Mathf.Round(minimumMovement * needleScore);
 		}
 		else
@@ -155,7 +155,7 @@ public class HighLevelScore : MonoBehaviour {
 
 	void DisplaySpeed(int levelID)
 	{
-		var speed = (float)GameData.Speed(levelID);		
+		var speed = GameData.Speed(levelID);		
 		// F4 gives six characters for values below 10, for example "1.2345".
 		char[] speedAr = speed.ToString("F4", CultureInfo.InvariantCulture).ToArray();
 		
@@ -167,7 +167,7 @@ public class HighLevelScore : MonoBehaviour {
 
 	void DisplayBonus(int levelID)
 	{
-		var bonus = (int)Mathf.Round((float)GameData.TotalBonus(levelID));		
+		var bonus = (int)Mathf.Round(GameData.TotalBonus(levelID));		
 		// "F" on an int still adds two decimals: 12 becomes "12.00", which fills five slots.
 		char[] bonusAr = bonus.ToString("F", CultureInfo.InvariantCulture).ToArray();
 		
@@ -200,7 +200,6 @@ public class HighLevelScore : MonoBehaviour {
 
 	void DisplayCompletedCycles(int levelID )
 	{
-		int numberOfCycles = GameData.TotalNumberOfCycles(levelID);		
 		var cycles = GetIntArray(GameData.TotalNumberOfCycles(levelID));
 
 		for(int s=0; s < cycles.Count(); s++)

@@ -29,7 +29,7 @@ public class LoadTestLevelManager : MonoBehaviour {
 		FileDB db = new FileDB();
 		// Only passed levels are read. Each matching Level toggle gets a translucent green normal
 		// colour.
-		var levels = db.Get<Level>(delegate(Level obj){bool val = true; return obj.passed == val;});
+		var levels = db.Get<Level>(delegate(Level obj){return obj.passed;});
 		
 		if(levels.Count > 0)
 		{

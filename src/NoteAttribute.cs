@@ -18,6 +18,6 @@ public class NoteAttribute {
 		stave = Globals.Stave.Space;
 		note = Globals.Note.F;
 		position = new Vector3(0.0f, 0.0f, 0.0f);
-		rotation = (new Vector3());
+		rotation = new Vector3();
 	}
 }

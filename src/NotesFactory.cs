@@ -1044,9 +1044,7 @@ public class NotesFactory
     /// </summary>
     public NoteAttribute GetRandomNoteForSpaces()
     {
-        List<NoteAttribute> notes = new List<NoteAttribute>();
-
-        notes = noteAttributes.FindAll(x => x.stave.Equals(Globals.Stave.Space)
+        List<NoteAttribute> notes = noteAttributes.FindAll(x => x.stave.Equals(Globals.Stave.Space)
                                        && x.notationName.Equals(Globals.MusicalNotationName.Semibreve));
 
         // This is seeded from the millisecond clock, like the other pickers, so consecutive calls
@@ -1073,9 +1071,7 @@ public class NotesFactory
     /// </summary>
     public NoteAttribute GetRandomNoteForLines()
     {
-        List<NoteAttribute> notes = new List<NoteAttribute>();
-
-        notes = noteAttributes.FindAll(x => x.stave.Equals(Globals.Stave.On)
+        List<NoteAttribute> notes = noteAttributes.FindAll(x => x.stave.Equals(Globals.Stave.On)
                                        && x.notationName.Equals(Globals.MusicalNotationName.Semibreve));
 
         System.Random r = new System.Random(System.DateTime.Now.Millisecond);
@@ -1100,9 +1096,7 @@ public class NotesFactory
     /// </summary>
     public NoteAttribute GetRandomNoteForAbove()
     {
-        List<NoteAttribute> notes = new List<NoteAttribute>();
-
-        notes = noteAttributes.FindAll(x => x.stave.Equals(Globals.Stave.Above)
+        List<NoteAttribute> notes = noteAttributes.FindAll(x => x.stave.Equals(Globals.Stave.Above)
                                       && x.notationName.Equals(Globals.MusicalNotationName.Semibreve));
 
         System.Random r = new System.Random(System.DateTime.Now.Millisecond);
@@ -1127,9 +1121,7 @@ public class NotesFactory
     /// </summary>
     public NoteAttribute GetRandomNoteForBelow()
     {
-        List<NoteAttribute> notes = new List<NoteAttribute>();
-
-        notes = noteAttributes.FindAll(x => x.stave.Equals(Globals.Stave.Below)
+        List<NoteAttribute> notes = noteAttributes.FindAll(x => x.stave.Equals(Globals.Stave.Below)
                                     && x.notationName.Equals(Globals.MusicalNotationName.Semibreve));
 
         System.Random r = new System.Random(System.DateTime.Now.Millisecond);
@@ -1153,7 +1145,7 @@ public class NotesFactory
     /// </summary>
     public static NoteAttribute NullAttribute()
     {
-        NoteAttribute n = new NoteAttribute
+        return new NoteAttribute
         {
             clef = Globals.Clef.None,
             notationName = Globals.MusicalNotationName.None,
@@ -1161,7 +1153,6 @@ public class NotesFactory
             note = Globals.Note.None,
             position = Vector3.zero
         };
-        return n;
     }
 
     #endregion

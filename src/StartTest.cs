@@ -15,7 +15,7 @@ public class StartTest : MonoBehaviour
 
     public void Initialize()
     {
-        button.GetComponent<Button>().onClick.AddListener(OnStartButtonClick);
+        button.onClick.AddListener(OnStartButtonClick);
         // GameObject.Find returns only active objects, so the panel is found while it is active at
         // the scene's start, and kept when a later call finds it hidden. It stays hidden until
         // Start is pressed.

@@ -36,7 +36,7 @@ public class TestManager : MonoBehaviour
         // signature.
         var clef = (Globals.Clef) PlayerPrefs.GetInt("Clef");
         if(clef != Globals.Clef.All)
-            DisplayClefSignature((Globals.Clef)PlayerPrefs.GetInt("Clef"));
+            DisplayClefSignature(clef);
     }
 
     public IEnumerator TimeKeeper()
@@ -75,7 +75,7 @@ public class TestManager : MonoBehaviour
 
         // Each note is worth an equal share of 1 across all cycles, e.g. 10 beats and 2 cycles
         // give 0.05. A zero product gives infinity.
-        float scoreIncrementValue = (float)(1.0f / (beatCount * cycleCount));
+        float scoreIncrementValue = 1.0f / (beatCount * cycleCount);
         GameData.Set<float>("ScoreIncrementValue", ref scoreIncrementValue);
         int beats = 0;
         int cycles = 0;
@@ -226,7 +226,7 @@ public class TestManager : MonoBehaviour
 			var timeSpan= System.DateTime.Now - noteStartTime;
 			var timeTakenMilliseconds =(float)timeSpan.TotalMilliseconds;
             timeToCompleteText = GameObject.Find("TimeToCompleteText").GetComponent<Text>();
-            timeToCompleteText.text = ((timeTakenMilliseconds) / 1000.0f).ToString("F2", System.Globalization.CultureInfo.InvariantCulture);
+            timeToCompleteText.text = (timeTakenMilliseconds / 1000.0f).ToString("F2", System.Globalization.CultureInfo.InvariantCulture);
 
             GameData.Set<float>("TimeTaken", ref timeTakenMilliseconds);
             var levelID = GameData.Get<int>("Level");
