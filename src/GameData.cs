@@ -12,7 +12,7 @@ using UnityEngine.SceneManagement;
 public class GameData : MonoBehaviour
 {
 
-    // Save the data in plyer pref to keep track of which level we are currently playing.
+    // Save the data in player prefs to keep track of which level we are currently playing.
     public static void Set<T>(string key, ref T value)
     {
         // Floats and ints use their typed PlayerPrefs slots. Every other type is stored as a
@@ -893,7 +893,7 @@ public class GameData : MonoBehaviour
 
 
 
-    //--------------- Graph fucntions
+    //--------------- Graph functions
 
     public static List<AnswerDetails> GroupedLevelData(int levelID)
     {
@@ -1134,7 +1134,7 @@ public class GameData : MonoBehaviour
     // we decide how longer they can take for this particular attempt to get 100% accuracy, and award them up to an extra 20% on top of their regular total timing score.
     // We extrapolate from the student´s previous timings a `different target speed´ for the current attempt. 
     // The longer the student takes, the lesser percentage extra point back from their regular timing score (and can also go below 100% , meaning the mark for timing will actually be less than calculated from the pure regular score).
-    // Based on the regular score for popular (or simple) levels, a 100% accuracy (for no perfectly volunatered ‘slower’ attempts) without any extra-time bonus =144 points.
+    // Based on the regular score for popular (or simple) levels, a 100% accuracy (for no perfectly volunteered ‘slower’ attempts) without any extra-time bonus =144 points.
     // Top scores here (timing + extratime) = from 160 for simpler levels to 180 points for the most difficult levels
     public static float BonusFromSpeed(int levelID, float timeTaken, int beatCount)
     {

@@ -59,7 +59,7 @@ public class HighLevelScore : MonoBehaviour {
 			float excessScore = totalScore % Globals.requiredScoreForCompletion;
 			float passes = totalScore / Globals.requiredScoreForCompletion;
 			int completedScoreMultiplier = (int)passes;
-			needleScore = completedScoreMultiplier * (int)Globals.requiredScoreForCompletion; //excess score has been rounded so be multiples of resquirecScore
+			needleScore = completedScoreMultiplier * (int)Globals.requiredScoreForCompletion; //excess score has been rounded so be multiples of requiredScoreForCompletion
 			scoreOnNeedle.text = needleScore + "+";
 			distanceToMove = Mathf.Round(minimumMovement * excessScore);
 		}

@@ -93,7 +93,7 @@ public class LoadTestLevelManager : MonoBehaviour {
 		}
 		else
 		{
-			//Make them intereactable so you could play them again -- also this fixes focus problem
+			//Make them interactable so you could play them again -- also this fixes focus problem
 			for(int s = 1; s < levelCompleted + 2; s++)
 			{
 				string levelName = "Level" + s.ToString();
