@@ -488,7 +488,7 @@ public class GameData : MonoBehaviour
         FileDB database = new FileDB();
 
         // Untimed cycles, whose time was zeroed, are left out.
-        List<TestCycle> retrivedData = database.Get<TestCycle>(x=>x.levelID == levelID && (int)x.timeTaken != 0);
+        List<TestCycle> retrivedData = TimedCycles(database, levelID);
 
         if (retrivedData.Count == 0)
         {
@@ -641,15 +641,19 @@ public class GameData : MonoBehaviour
 
         FileDB database = new FileDB();
         // Cycles whose time was zeroed (weighted score below 144) are excluded, so their notes add
-        // no time. The (int) cast also drops times under 1 ms.
-        Predicate<TestCycle> fieldNameAndValue = obj => obj.levelID == levelID && (int)obj.timeTaken != 0;
-
-        List<TestCycle> retrivedData = database.Get<TestCycle>(fieldNameAndValue);
+        // no time.
+        List<TestCycle> retrivedData = TimedCycles(database, levelID);
 
         float time = retrivedData.Sum(x=>x.timeTaken) / 1000;  // Convert to seconds.
 
 
         return time;
+    }
+
+    // The level's cycles whose time counts. The (int) cast also drops times under 1 ms.
+    private static List<TestCycle> TimedCycles(FileDB database, int levelID)
+    {
+        return database.Get<TestCycle>(obj => obj.levelID == levelID && (int)obj.timeTaken != 0);
     }
 
 
@@ -1163,7 +1167,7 @@ public class GameData : MonoBehaviour
         float totalTimeTaken = TotalTimeTaken(levelID);
         // Only the notes of the timed cycles count, as only their time does.
         FileDB database = new FileDB();
-        List<int> timedCycles = database.Get<TestCycle>(obj => obj.levelID == levelID && (int)obj.timeTaken != 0).Select(obj => obj.id).ToList();
+        List<int> timedCycles = TimedCycles(database, levelID).Select(obj => obj.id).ToList();
          int totalNotes = database.Get<AnswerDetails>(obj => obj.levelID == levelID && timedCycles.Contains(obj.cycleID)).Count;
         
         if (totalNotes > 0 && totalTimeTaken > 0f)
@@ -1347,9 +1351,7 @@ public class GameData : MonoBehaviour
     {
         FileDB database = new FileDB();
         // Counts only timed cycles, with the same exclusion as TotalTimeTaken.
-        Predicate<TestCycle> fieldNameAndValue = obj => obj.levelID == levelID  && (int)obj.timeTaken !=0 ;
-
-        List<TestCycle> retrivedData = database.Get<TestCycle>(fieldNameAndValue);
+        List<TestCycle> retrivedData = TimedCycles(database, levelID);
 
 
 
